@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class RangoDetector : MonoBehaviour {
+	public CircleCollider2D Detector;
+	public float Rango;
+	/// <summary>
+	/// The Inspector value Rango overrides the collider radius once, at start.
+	/// </summary>
+	void Start () {
+		Detector = GetComponent<CircleCollider2D> ();
+		funcionEspecial ();
+	}
+	void funcionEspecial(){
+		Detector.radius = Rango;
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// Removes any ball that hits this collider.
+/// </summary>
+public class destructordepelota : MonoBehaviour
+{
+    void OnCollisionEnter2D(Collision2D obj)
+    {
+        // Player contact, and both checks on exit, do nothing here.
+        if (obj.transform.tag == "Player")
+        {
+
+        }
+
+        if (obj.transform.tag == "Pelota")
+        {
+            Destroy(obj.gameObject);
+        }
+    }
+
+    void OnCollisionExit2D(Collision2D obj)
+    {
+        if (obj.transform.tag == "Player")
+        {
+
+        }
+
+        if (obj.transform.tag == "Pelota")
+        {
+
+        }
+    }
+}
