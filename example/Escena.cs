@@ -81,16 +81,19 @@ public static class Escena
     /// destruyen a su padre al ser tomados).
     /// </summary>
     public static T Objeto<T>(float x, float y, bool conPadre = false) where T : Component
+        => (T)Objeto(typeof(T), x, y, conPadre);
+
+    public static Component Objeto(System.Type tipo, float x, float y, bool conPadre = false)
     {
-        GameObject objeto = new GameObject(typeof(T).Name);
+        GameObject objeto = new GameObject(tipo.Name);
         objeto.transform.position = new Vector3(x, y, 0);
         if (conPadre)
         {
-            objeto.transform.parent = new GameObject(typeof(T).Name + "Padre").transform;
+            objeto.transform.parent = new GameObject(tipo.Name + "Padre").transform;
         }
         objeto.AddComponent<Rigidbody2D>();
         objeto.AddComponent<Animator>();
         objeto.AddComponent<Collider2D>();
-        return objeto.AddComponent<T>();
+        return objeto.AddComponent(tipo);
     }
 }
