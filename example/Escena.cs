@@ -94,6 +94,7 @@ public static class Escena
         objeto.AddComponent<Rigidbody2D>();
         objeto.AddComponent<Animator>();
         objeto.AddComponent<Collider2D>();
+        objeto.AddComponent<SpriteRenderer>();
         return objeto.AddComponent(tipo);
     }
 }

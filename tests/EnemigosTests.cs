@@ -1,0 +1,202 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// J17 a J19: los enemigos y peligros contra el pionero real y el Canvas real.
+public class EnemigosTests : Prueba
+{
+    static int Copias(string nombre) => StandIn.Objects.Count(o => o.name == nombre + "(Clone)");
+
+    static T Enemigo<T>(float x = 0) where T : Component => (T)Enemigo(typeof(T), x);
+
+    static Component Enemigo(Type tipo, float x = 0)
+    {
+        Nivel();
+        Component enemigo = Escena.Objeto(tipo, x, 0);
+        StandIn.Frame();
+        return enemigo;
+    }
+
+    [Theory]
+    [InlineData(typeof(ControlEnemigo), "OnTriggerEnter2D", 1f, 1)]
+    [InlineData(typeof(ControlEnemigoMejorado), "OnTriggerEnter2D", 1f, 1)]
+    [InlineData(typeof(ControlEnemigoMejoradoY), "OnTriggerEnter2D", 1f, 1)]
+    [InlineData(typeof(NuevoEnemigo), "OnTriggerStay2D", 1f, 1)]
+    [InlineData(typeof(NuevoEnemigoY), "OnTriggerStay2D", 1f, 1)]
+    [InlineData(typeof(ControlArañaVertical), "OnTriggerEnter2D", 1f, 1)]
+    [InlineData(typeof(ControlEnemigoEffecto), "OnTriggerStay2D", 0.2f, 1)]
+    [InlineData(typeof(EnemigoHueco), "OnTriggerEnter2D", 0.2f, 0)]
+    public void DeLadoDañaUnaVezPorRecuperacionYPisadoMuereSueltaBibliaYCuentaLaAccion(Type tipo, string contacto, float desaparece, int particulas)
+    {
+        Component enemigo = Enemigo(tipo);
+        Vector3 p = enemigo.transform.position;
+        Tocar(enemigo, contacto, p.x - 0.5f, p.y);
+        Assert.Equal("85%", Canvas.vida.text);
+        Assert.True(Pionero.rb2d.velocity.x < 0);
+        Tocar(enemigo, contacto, p.x - 0.5f, p.y);
+        Assert.Equal("85%", Canvas.vida.text);
+        StandIn.Run(1.1f);
+
+        p = enemigo.transform.position;
+        Tocar(enemigo, "OnTriggerEnter2D", p.x, p.y + 1);
+
+        Assert.Equal(10, Pionero.rb2d.velocity.y);
+        StandIn.Run(0.18f);
+        Assert.Equal(0, Copias("Biblia"));
+        StandIn.Run(0.02f);
+        Assert.Equal(1, Copias("Biblia"));
+        Assert.Equal(particulas, Copias("particulas"));
+        Assert.Equal(1, Save.CantidadDeAccionesRealizadas[0]);
+        Assert.Equal("85%", Canvas.vida.text);
+        StandIn.Run(desaparece - 0.16f);
+        Assert.True(enemigo == null);
+    }
+
+    [Theory]
+    [InlineData("estados", true)]
+    [InlineData("AtaqueEspecial", true)]
+    [InlineData("LeyendoBiblia", false)]
+    public void DeLadoElSuperYElAtaqueEspecialMatanYLeyendoNadieSeDaña(string estado, bool muere)
+    {
+        ControlEnemigoMejorado enemigo = Enemigo<ControlEnemigoMejorado>();
+        if (estado == "estados") Pionero.estados = 2;
+        else Pionero.anim.SetBool(estado, true);
+
+        Tocar(enemigo, "OnTriggerEnter2D", enemigo.transform.position.x - 0.5f, 0);
+        StandIn.Run(1.02f);
+
+        Assert.Equal(muere, enemigo == null);
+        Assert.Equal(muere ? 1 : 0, Copias("Biblia"));
+        Assert.Equal("100%", Canvas.vida.text);
+    }
+
+    [Fact]
+    public void UnaPelotaMataAlEnemigoYSeQuita()
+    {
+        ControlEnemigo enemigo = Enemigo<ControlEnemigo>();
+        GameObject pelota = new GameObject("Pelota") { tag = "Pelota" };
+
+        enemigo.SendMessage("OnCollisionEnter2D", new Collision2D(pelota));
+        StandIn.Run(0.04f);
+
+        Assert.True(pelota == null);
+        StandIn.Run(1);
+        Assert.True(enemigo == null);
+        Assert.Equal(1, Copias("Biblia"));
+    }
+
+    [Fact]
+    public void LaPatrullaGiraEnSusLimites()
+    {
+        ControlEnemigoMejorado enemigo = Enemigo<ControlEnemigoMejorado>();
+        Pionero.transform.position = new Vector3(50, 0, 0);
+
+        StandIn.Run(2.2f);
+        Assert.False(enemigo.mirandoDerecha);
+        Assert.Equal(-0.5f, enemigo.transform.localScale.x);
+        float x = enemigo.transform.position.x;
+        StandIn.Run(1);
+        Assert.True(enemigo.transform.position.x < x - 0.9f);
+    }
+
+    [Fact]
+    public void ElPerseguidorVaHaciaElPioneroDentroDeSuVision()
+    {
+        NuevoEnemigo enemigo = Enemigo<NuevoEnemigo>();
+        enemigo.visionRadius = 3;
+        Pionero.transform.position = new Vector3(-1, 2, 0);
+
+        StandIn.Run(0.5f);
+
+        Assert.True(enemigo.transform.position.y > 0.3f);
+        Assert.Equal(-0.5f, enemigo.transform.localScale.x);
+    }
+
+    [Theory]
+    [InlineData(typeof(ControlEnemigoMejoradoConVida))]
+    [InlineData(typeof(NuevoEnemigoConVida))]
+    public void ConVidaMuereAlSegundoPisoteYSuBarraSeAchica(Type tipo)
+    {
+        dynamic enemigo = Enemigo(tipo);
+        Tocar(enemigo, "OnTriggerEnter2D", 0, 1);
+        Assert.Equal(10, Pionero.rb2d.velocity.y);
+        Assert.Equal(0.5f, ((SpriteRenderer)enemigo.health).transform.localScale.x);
+        StandIn.Run(1.2f);
+        Assert.False(enemigo == null);
+        Assert.Equal(0, Copias("Biblia"));
+
+        Tocar(enemigo, "OnTriggerEnter2D", enemigo.transform.position.x, 1);
+        StandIn.Run(1.02f);
+
+        Assert.True(enemigo == null);
+        Assert.Equal(1, Copias("Biblia"));
+        Assert.Equal(1, Save.CantidadDeAccionesRealizadas[0]);
+    }
+
+    [Theory]
+    [InlineData(3f, "Derecha", "PelotaFutbol2")]
+    [InlineData(-3f, "Izquierda", "PelotaFutbol")]
+    public void ElDeDistanciaMiraAlPioneroYDisparaDeEseLado(float x, string lado, string pelota)
+    {
+        EnemigoAtaqueDistancia enemigo = Enemigo<EnemigoAtaqueDistancia>();
+        enemigo.Escala = 1;
+        enemigo.visionRadius = 5;
+        enemigo.shootRatio = 0.5f;
+        enemigo.offsetX = -1;
+        enemigo.offsetX2 = 1;
+        Pionero.transform.position = new Vector3(x, 0, 0);
+
+        StandIn.Run(0.6f);
+        Assert.Equal(-Math.Sign(x), enemigo.transform.localScale.x);
+        Animator anim = enemigo.GetComponent<Animator>();
+        Assert.True(anim.GetBool(lado));
+        Assert.False(anim.GetBool(lado == "Derecha" ? "Izquierda" : "Derecha"));
+        enemigo.SendMessage("Ataque" + lado);
+        Assert.Equal(Math.Sign(x), StandIn.Objects.Single(o => o.name == pelota + "(Clone)").transform.position.x);
+
+        enemigo.SendMessage("OnCollisionEnter2D", new Collision2D(new GameObject { tag = "Pelota" }));
+        StandIn.Run(1.02f);
+        Assert.True(enemigo == null);
+    }
+
+    [Fact]
+    public void ElPecadoDañaSalvoAlQueLeeYEseLoVenceConUnPremio()
+    {
+        Pecado pecado = Enemigo<Pecado>();
+        Tocar(pecado, "OnTriggerStay2D", 0.5f, 0);
+        Assert.Equal("85%", Canvas.vida.text);
+        StandIn.Run(1.1f);
+        Pionero.anim.SetBool("LeyendoBiblia", true);
+
+        Tocar(pecado, "OnTriggerEnter2D", 0.5f, 0);
+        Tocar(pecado, "OnTriggerStay2D", 0.5f, 0);
+        StandIn.Run(0.22f);
+
+        Assert.True(pecado == null);
+        Assert.Equal(1, Copias("Premio0") + Copias("Premio1") + Copias("Premio2"));
+        Assert.Equal(1, Copias("particulas"));
+        Assert.Equal(1, Save.CantidadDeAccionesRealizadas[0]);
+        Assert.Equal("85%", Canvas.vida.text);
+    }
+
+    [Theory]
+    [InlineData("", true, false, "85%")]
+    [InlineData("estados", true, true, "100%")]
+    [InlineData("AtaqueEspecial", true, true, "100%")]
+    [InlineData("estados", false, false, "100%")]
+    [InlineData("AtaqueEspecial", false, false, "100%")]
+    public void ElFuegoSeApagaConElPoderSiSePuedeYSiNoDaña(string poder, bool destruible, bool apagado, string vida)
+    {
+        Fuego fuego = Enemigo<Fuego>();
+        fuego.SePodraDestruir = destruible;
+        if (poder == "estados") Pionero.estados = 2;
+        else if (poder != "") Pionero.anim.SetBool(poder, true);
+
+        Tocar(fuego, "OnTriggerEnter2D", -0.5f, 0);
+        StandIn.Run(0.22f);
+
+        Assert.Equal(apagado, fuego == null);
+        Assert.Equal(vida, Canvas.vida.text);
+    }
+}
