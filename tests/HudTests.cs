@@ -88,6 +88,8 @@ public class HudTests : Prueba
     public void VidaYEnergiaSeLimitanConSusBarrasYEnCeroMuereElPionero()
     {
         CanvasScript canvas = Nivel();
+        Assert.Equal(100, canvas.MaxHp);
+        Assert.Equal(120, canvas.tiempo);
         canvas.TakeDamage(30);
         Assert.Equal("70%", canvas.vida.text);
         Assert.Equal(0.7f, canvas.health.transform.localScale.x, 3);
