@@ -4,7 +4,7 @@ namespace GoogleMobileAds.Api
 {
     public static class MobileAds
     {
-        public static string appId { get; private set; }
+        public static string appId { get; internal set; }
         public static void Initialize(string appId) => MobileAds.appId = appId;
     }
 }

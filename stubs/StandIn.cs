@@ -48,6 +48,8 @@ public static class StandIn
         Gizmos.drawn.Clear();
         Social.reports.Clear();
         Application.openedURL = null;
+        Handheld.vibrations = 0;
+        GoogleMobileAds.Api.MobileAds.appId = null;
         Analytics.sent.Clear();
         Advertisement.isInitialized = false;
         Advertisement.result = ShowResult.Finished;
