@@ -142,6 +142,7 @@ public class NuevoEnemigoY : MonoBehaviour
             {
                 obj.gameObject.SendMessage("EnemyJump");
                 Destroy(obj.gameObject, 0.02f);
+                variablemuerto = true;
                 Invoke("Invocador", 0.19f);
                 anim.SetBool("Muerto", true);
                 Invoke("Caida", 0.2f);
@@ -162,6 +163,7 @@ public class NuevoEnemigoY : MonoBehaviour
                 if (this.transform.position.y + YOffset < col.transform.position.y && PlayerController.instance.movement && PlayerController.instance.Recuperandose == false && PlayerController.instance.PioneroMuerto == false && PlayerController.instance.anim.GetBool("AtaqueEspecial") == false && PlayerController.instance.estados == 1)
                 {
                     col.SendMessage("EnemyJump");
+                    variablemuerto = true;
                     Invoke("Invocador", 0.19f);
                     anim.SetBool("Muerto", true);
                     Invoke("Caida", 0.2f);
@@ -169,6 +171,7 @@ public class NuevoEnemigoY : MonoBehaviour
                 }
                 else if (PlayerController.instance.estados == 2)
                 {
+                    variablemuerto = true;
                     Invoke("Invocador", 0.19f);
                     anim.SetBool("Muerto", true);
                     Invoke("Caida", 0.2f);
@@ -177,6 +180,7 @@ public class NuevoEnemigoY : MonoBehaviour
                 else if (PlayerController.instance.anim.GetBool("AtaqueEspecial") == true)
                 {
                     col.SendMessage("EnemyJump");
+                    variablemuerto = true;
                     Invoke("Invocador", 0.19f);
                     anim.SetBool("Muerto", true);
                     Invoke("Caida", 0.2f);

@@ -19,15 +19,15 @@ public class EnemigosTests : Prueba
     }
 
     [Theory]
-    [InlineData(typeof(ControlEnemigo), "OnTriggerEnter2D", 1f, 1)]
-    [InlineData(typeof(ControlEnemigoMejorado), "OnTriggerEnter2D", 1f, 1)]
-    [InlineData(typeof(ControlEnemigoMejoradoY), "OnTriggerEnter2D", 1f, 1)]
-    [InlineData(typeof(NuevoEnemigo), "OnTriggerStay2D", 1f, 1)]
-    [InlineData(typeof(NuevoEnemigoY), "OnTriggerStay2D", 1f, 1)]
-    [InlineData(typeof(ControlArañaVertical), "OnTriggerEnter2D", 1f, 1)]
-    [InlineData(typeof(ControlEnemigoEffecto), "OnTriggerStay2D", 0.2f, 1)]
-    [InlineData(typeof(EnemigoHueco), "OnTriggerEnter2D", 0.2f, 0)]
-    public void DeLadoDañaUnaVezPorRecuperacionYPisadoMuereSueltaBibliaYCuentaLaAccion(Type tipo, string contacto, float desaparece, int particulas)
+    [InlineData(typeof(ControlEnemigo), "OnTriggerEnter2D", 1f, 1, true)]
+    [InlineData(typeof(ControlEnemigoMejorado), "OnTriggerEnter2D", 1f, 1, true)]
+    [InlineData(typeof(ControlEnemigoMejoradoY), "OnTriggerEnter2D", 1f, 1, true)]
+    [InlineData(typeof(NuevoEnemigo), "OnTriggerStay2D", 1f, 1, true)]
+    [InlineData(typeof(NuevoEnemigoY), "OnTriggerStay2D", 1f, 1, true)]
+    [InlineData(typeof(ControlArañaVertical), "OnTriggerEnter2D", 1f, 1, true)]
+    [InlineData(typeof(ControlEnemigoEffecto), "OnTriggerStay2D", 0.2f, 1, false)]
+    [InlineData(typeof(EnemigoHueco), "OnTriggerEnter2D", 0.2f, 0, false)]
+    public void DeLadoDañaUnaVezPorRecuperacionYPisadoMuereSueltaBibliaYCuentaLaAccion(Type tipo, string contacto, float desaparece, int particulas, bool muerto)
     {
         Component enemigo = Enemigo(tipo);
         Vector3 p = enemigo.transform.position;
@@ -42,6 +42,8 @@ public class EnemigosTests : Prueba
         Tocar(enemigo, "OnTriggerEnter2D", p.x, p.y + 1);
 
         Assert.Equal(10, Pionero.rb2d.velocity.y);
+        // Con la marca de muerto, volver a caer encima mientras muere no lo mata otra vez.
+        if (muerto) Tocar(enemigo, "OnTriggerEnter2D", p.x, p.y + 1);
         StandIn.Run(0.18f);
         Assert.Equal(0, Copias("Biblia"));
         StandIn.Run(0.02f);
