@@ -107,5 +107,7 @@ public class MenuTests : Prueba
         Assert.Single(StandIn.Objects, o => o.GetComponent<PlayerController>() != null);
         Assert.Equal("Canvas(Clone)", Canvas.name);
         Assert.Single(StandIn.Objects, o => o.name == "EventSystem(Clone)");
+        AudioManager audio = AudioManager.instance;
+        Assert.Same(personaje <= 1 ? audio.VozMasculina : audio.VozFemenina, audio.AccionesJugador.clip);
     }
 }
