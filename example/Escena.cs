@@ -77,6 +77,16 @@ public static class Escena
     }
 
     /// <summary>
+    /// El pionero se pone en x, y y la fisica entrega el contacto (trigger o colision) al objeto.
+    /// </summary>
+    public static void Tocar(Component objeto, string mensaje, float x, float y)
+    {
+        PlayerController pionero = PlayerController.instance;
+        pionero.transform.position = new Vector3(x, y, 0);
+        objeto.SendMessage(mensaje, mensaje.Contains("Collision") ? new Collision2D(pionero.gameObject) : pionero.GetComponent<Collider2D>());
+    }
+
+    /// <summary>
     /// Un objeto del nivel en x, y con el componente T; con padre, T va en un hijo (los que
     /// destruyen a su padre al ser tomados).
     /// </summary>

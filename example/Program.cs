@@ -18,8 +18,6 @@ CaramelitoController caramelo = Escena.Objeto<CaramelitoController>(8, 0, true);
 EstrellaPuntoController estrella = Escena.Objeto<EstrellaPuntoController>(10, 0, true);
 PasadordeNiveles salida = Escena.Objeto<PasadordeNiveles>(12, 0);
 
-PlayerController pionero = PlayerController.instance;
-Collider2D cuerpo = pionero.GetComponent<Collider2D>();
 CanvasScript canvas = CanvasScript.instance;
 
 void Mostrar(string paso)
@@ -28,33 +26,26 @@ void Mostrar(string paso)
     Console.WriteLine($"{paso,-26} {canvas.IndicadorDelNivelTextual.text}  tiempo {canvas.tiempoText.text,-5} vida {canvas.vida.text,-5} estrellas {canvas.PuntosParaEstrella}  menu {menu}");
 }
 
-// El pionero se pone en x, y y la fisica entrega el contacto.
-void Tocar(Component objeto, string mensaje, float x, float y)
-{
-    pionero.transform.position = new Vector3(x, y, 0);
-    objeto.SendMessage(mensaje, mensaje == "OnCollisionEnter2D" ? new Collision2D(pionero.gameObject) : cuerpo);
-}
-
 Console.WriteLine($"Pionero {Escena.Jugadores[personaje]}, escena 6");
 StandIn.Run(1.1f);
 Mostrar("Fundido terminado");
 canvas.IniciarNivel();
 StandIn.Run(3f);
 Mostrar("3 s de juego");
-Tocar(enemigo, "OnTriggerStay2D", enemigo.transform.position.x - 0.5f, 0);
+Escena.Tocar(enemigo, "OnTriggerStay2D", enemigo.transform.position.x - 0.5f, 0);
 StandIn.Frame();
 Mostrar("Golpe de lado");
 StandIn.Run(1.5f);
-Tocar(enemigo, "OnTriggerEnter2D", enemigo.transform.position.x, 1);
+Escena.Tocar(enemigo, "OnTriggerEnter2D", enemigo.transform.position.x, 1);
 StandIn.Run(1.2f);
 Mostrar(enemigo == null ? "Enemigo pisado" : "Enemigo sigue");
-Tocar(caramelo, "OnTriggerEnter2D", 8, 0);
+Escena.Tocar(caramelo, "OnTriggerEnter2D", 8, 0);
 StandIn.Frame();
 Mostrar("Caramelo");
-Tocar(estrella, "OnTriggerEnter2D", 10, 0);
+Escena.Tocar(estrella, "OnTriggerEnter2D", 10, 0);
 StandIn.Frame();
 Mostrar("Estrella");
-Tocar(salida, "OnCollisionEnter2D", 12, 0);
+Escena.Tocar(salida, "OnCollisionEnter2D", 12, 0);
 StandIn.Frame();
 Mostrar("Salida");
 StandIn.Run(4.1f);

@@ -6,7 +6,6 @@ using Xunit;
 // J17 a J19: los enemigos y peligros contra el pionero real y el Canvas real.
 public class EnemigosTests : Prueba
 {
-    static int Copias(string nombre) => StandIn.Objects.Count(o => o.name == nombre + "(Clone)");
 
     static T Enemigo<T>(float x = 0) where T : Component => (T)Enemigo(typeof(T), x);
 

@@ -8,7 +8,6 @@ using Xunit;
 // J20 a J25: recogibles, el pionero en el nivel, plataformas, zonas, objetos y el resto.
 public class NivelTests : Prueba
 {
-    static int Copias(string nombre) => StandIn.Objects.Count(o => o.name == nombre + "(Clone)");
     static AudioSource Efectos => AudioManager.instance.Efectos;
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -28,10 +29,8 @@ public abstract class Prueba
         return CanvasScript.instance;
     }
 
-    /// <summary>El pionero se pone en x, y y la fisica entrega el contacto al objeto.</summary>
-    protected static void Tocar(Component objeto, string mensaje, float x, float y)
-    {
-        Pionero.transform.position = new Vector3(x, y, 0);
-        objeto.SendMessage(mensaje, mensaje.Contains("Collision") ? new Collision2D(Pionero.gameObject) : Cuerpo);
-    }
+    /// <summary>Cuantas copias de ese prefab hay en la escena.</summary>
+    protected static int Copias(string nombre) => StandIn.Objects.Count(o => o.name == nombre + "(Clone)");
+
+    protected static void Tocar(Component objeto, string mensaje, float x, float y) => Escena.Tocar(objeto, mensaje, x, y);
 }
