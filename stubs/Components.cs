@@ -10,7 +10,9 @@ namespace UnityEngine
         public Vector2 velocity;
         public bool isKinematic;
         public float gravityScale = 1;
-        public void AddForce(Vector2 force) => velocity += force * Time.deltaTime;
+        internal Vector2 force;
+        // As in Unity, a force acts in the physics step after FixedUpdate (StandIn.Frame).
+        public void AddForce(Vector2 force) => this.force += force;
     }
 
     public class Collider2D : Behaviour

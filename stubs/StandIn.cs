@@ -92,7 +92,11 @@ public static class StandIn
             foreach (GameObject g in Objects)
                 if (g.activeInHierarchy)
                     foreach (Rigidbody2D body in g.components.OfType<Rigidbody2D>())
+                    {
+                        body.velocity += body.force * dt;
+                        body.force = default;
                         g.transform.position += (Vector3)body.velocity * dt;
+                    }
         }
         foreach (MonoBehaviour m in live) if (Runs(m)) Call(m, "Update");
         foreach (var i in invokes.Where(i => i.due <= time).OrderBy(i => i.due).ToList())

@@ -102,6 +102,23 @@ public class EnemigosTests : Prueba
     }
 
     [Fact]
+    public void ElQuePatrullaConFuerzaGiraAlArrancarYAlChocar()
+    {
+        ControlEnemigo enemigo = Enemigo<ControlEnemigo>();
+        enemigo.maxSpeed = 1.5f;
+
+        StandIn.Run(1);
+        Assert.Equal(-0.5f, enemigo.transform.localScale.x);
+        Assert.True(enemigo.transform.position.x < -1.4f);
+        // Una pared lo deja quieto.
+        enemigo.GetComponent<Rigidbody2D>().velocity = Vector3.zero;
+        float x = enemigo.transform.position.x;
+        StandIn.Run(1);
+        Assert.Equal(0.5f, enemigo.transform.localScale.x);
+        Assert.True(enemigo.transform.position.x > x + 1.4f);
+    }
+
+    [Fact]
     public void ElPerseguidorVaHaciaElPioneroDentroDeSuVision()
     {
         NuevoEnemigo enemigo = Enemigo<NuevoEnemigo>();
