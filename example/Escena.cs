@@ -54,7 +54,7 @@ public static class Escena
         // El nivel espera en el panel de inicio hasta que se toca IniciarNivel.
         script.Iniciador = false;
         foreach (GameObject oculto in new[] { script.Pausa, script.MenuVictoria, script.MenuDerrota, script.BotonArriba, script.BotonAbajo,
-            script.ManoAlmacen, script.ManoClick, script.PanelMisiones, script.PublicidadVista, script.PublicidadNoVista,
+            script.ManoAlmacen, script.ManoClick, script.Inventario, script.PanelMisiones, script.PublicidadVista, script.PublicidadNoVista,
             script.PublicidadNegativa, script.PublicidadPositiva, script.Cargador, script.PanelValoración, script.BannerCuadrado })
         {
             oculto.SetActive(false);

@@ -480,7 +480,7 @@ public class CanvasScript : MonoBehaviour
 
     public void AbrirCerrarInventario()
     {
-        PanelMisiones.SetActive(!PanelMisiones.activeInHierarchy);
+        Inventario.SetActive(!Inventario.activeInHierarchy);
     }
     public void InvocadorDeCambioEscena()
     {

@@ -282,6 +282,7 @@ public class HudTests : Prueba
         CanvasScript canvas = Nivel();
         StandIn.Run(1.1f);
         Advertisement.result = resultado;
+        canvas.AbrirCerrarInventario();
 
         canvas.ShowAd();
 
@@ -313,6 +314,14 @@ public class HudTests : Prueba
         Assert.Equal("X3", canvas.CantidadObjetoMisiones.text);
         Assert.Equal("Una soga", canvas.Requiere.text);
         Assert.Same(canvas.imagenesMisiones[1], canvas.ImagenObjetoMision.sprite);
+        canvas.AbrirCerrarInventario();
+        Assert.True(canvas.Inventario.activeSelf);
+        Assert.True(canvas.PanelMisiones.activeSelf);
+        Assert.Equal(0, Time.timeScale);
+        canvas.AbrirCerrarInventario();
+        Assert.False(canvas.Inventario.activeSelf);
+        Assert.True(canvas.PanelMisiones.activeSelf);
+        Assert.Equal(0, Time.timeScale);
         canvas.CerrarMisiones();
         Assert.False(canvas.PanelMisiones.activeSelf);
         Assert.Equal(1, Time.timeScale);

@@ -11,7 +11,10 @@ public class MenuTests : Prueba
         UnityEngine.SceneManagement.SceneManager.LoadScene(5);
         GameObject canvas = new GameObject("Canvas");
         canvas.AddComponent<CanvasGroup>();
-        return canvas.AddComponent<CanvasNiveles>();
+        CanvasNiveles niveles = canvas.AddComponent<CanvasNiveles>();
+        // El cargador empieza oculto, como en la escena.
+        niveles.Cargador.SetActive(false);
+        return niveles;
     }
 
     [Fact]
