@@ -51,6 +51,13 @@ public static class Escena
         canvas.AddComponent<Animator>();
         CanvasScript script = canvas.AddComponent<CanvasScript>();
         script.fadeGroup = canvas.AddComponent<CanvasGroup>();
+        // El menu de victoria, con las estrellas que se animan al abrirse.
+        script.MenuVictoria = StandIn.Asset("MenuVictoria");
+        script.MenuVictoria.transform.parent = canvas.transform;
+        GameObject estrellas = StandIn.Asset("Estrellas");
+        estrellas.transform.parent = script.MenuVictoria.transform;
+        estrellas.AddComponent<Animator>();
+        estrellas.AddComponent<Controladorestrellas>();
         // El nivel espera en el panel de inicio hasta que se toca IniciarNivel.
         script.Iniciador = false;
         foreach (GameObject oculto in new[] { script.Pausa, script.MenuVictoria, script.MenuDerrota, script.BotonArriba, script.BotonAbajo,

@@ -141,12 +141,14 @@ public static class StandIn
         if (m.enabled) Call(m, "OnEnable");
     }
 
+    // As in Unity, only what is active in the hierarchy wakes or gets OnEnable / OnDisable.
     internal static void Activation(GameObject g, bool on)
     {
-        foreach (GameObject o in Tree(g).Where(o => o.active).ToList())
-            foreach (MonoBehaviour m in o.components.OfType<MonoBehaviour>().ToList())
-                if (on) Wake(m);
-                else if (m.awoken && m.enabled) Call(m, "OnDisable");
+        if (!g.active) return;
+        foreach (MonoBehaviour m in g.components.OfType<MonoBehaviour>().ToList())
+            if (on) Wake(m);
+            else if (m.awoken && m.enabled) Call(m, "OnDisable");
+        foreach (Transform child in g.transform.children.ToList()) Activation(child.gameObject, on);
     }
 
     static IEnumerable<GameObject> Tree(GameObject g)

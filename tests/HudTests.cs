@@ -10,6 +10,9 @@ public class HudTests : Prueba
 {
     static AudioSource Musica => AudioManager.instance.Musica;
 
+    /// <summary>Las estrellas bajo el menu de victoria del Canvas.</summary>
+    static Animator EstrellasDeVictoria() => StandIn.Objects.Single(o => o.name == "Estrellas").GetComponent<Animator>();
+
     [Fact]
     public void InicioDeNivelLeeElSaveDelPersonajeYIniciarNivelLiberaAlPionero()
     {
@@ -117,7 +120,8 @@ public class HudTests : Prueba
         CanvasScript canvas = Nivel(8);
         PasadordeNiveles salida = Escena.Objeto<PasadordeNiveles>(5, 0);
         canvas.puntajeGanado = 120;
-        canvas.PuntosParaEstrella = 2;
+        foreach (float x in new[] { 2f, 3f })
+            Tocar(Escena.Objeto<EstrellaPuntoController>(x, 0, true), "OnTriggerEnter2D", x, 0);
         Pionero.DuplicadorDePuntos = true;
 
         Tocar(salida, "OnCollisionEnter2D", 5, 0);
@@ -129,9 +133,12 @@ public class HudTests : Prueba
         Assert.Equal(3, Save.completedLevel);
         StandIn.Run(3.9f);
         Assert.False(canvas.MenuVictoria.activeSelf);
+        Animator estrellas = EstrellasDeVictoria();
+        Assert.False(estrellas.GetBool("Estrella1") || estrellas.GetBool("Estrella2") || estrellas.GetBool("Estrella3"));
         StandIn.Run(0.2f);
         Assert.True(canvas.MenuVictoria.activeSelf);
         Assert.Equal("240", canvas.textoActual.text);
+        Assert.True(estrellas.GetBool("Estrella2"));
     }
 
     [Theory]
@@ -192,9 +199,10 @@ public class HudTests : Prueba
         foreach (GameObject imagen in imagenes) imagen.GetComponent<Image>().color = Color.yellow;
         canvas.PuntosParaEstrellaDeVictoria = estrellas;
 
-        Animator anim = new GameObject().AddComponent<Animator>().gameObject.AddComponent<Controladorestrellas>().GetComponent<Animator>();
+        canvas.FuncionVictoria();
         StandIn.Frame();
         canvas.MostradorEstrellaCanvas();
+        Animator anim = EstrellasDeVictoria();
 
         for (int i = 1; i <= 3; i++)
         {
