@@ -35,7 +35,7 @@ public class ControlArañaVertical : MonoBehaviour {
  
 	void FixedUpdate () {
 		//velocidad en el eje y imperante
-		if (EstaInvisible == false || variablemuerto == false) {
+		if (EstaInvisible == false && variablemuerto == false) {
 
 
 			// mirandoDerecha here means moving up; at the top limit it turns around, and flipping
@@ -179,8 +179,7 @@ public class ControlArañaVertical : MonoBehaviour {
 
 	void OnBecameInvisible() {
 		EstaInvisible = true;
-		// Stopped on leaving the screen; FixedUpdate will still set it moving again unless it is
-		// dead.
+		// Stopped on leaving the screen; FixedUpdate moves it again once it is visible.
 		rb2d.velocity = new Vector3 (0f, 0f, 0f);
 	}
 }

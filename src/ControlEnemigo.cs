@@ -31,9 +31,8 @@ public class ControlEnemigo : MonoBehaviour {
 
 	void FixedUpdate () {
 
-		// Uses OR, so it keeps patrolling off screen too; only death together with being invisible
-		// stops it.
-		if (EstaInvisible == false || variablemuerto == false) {
+		// Only a living enemy on screen is pushed.
+		if (EstaInvisible == false && variablemuerto == false) {
 		//empezar a movimiento automaticamente, este mismo añade una inercia y para con esta ecuacion podras saber hacia donde quieres que vaya
 		rb2d.AddForce (Vector2.right * speed);
 

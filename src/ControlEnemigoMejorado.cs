@@ -46,9 +46,8 @@ public class ControlEnemigoMejorado : MonoBehaviour
 
     void FixedUpdate()
     {
-        // Because of the OR, a living enemy keeps patrolling even off screen; only a dead one that
-        // is off screen drops into the else branch.
-        if (!EstaInvisible || !variablemuerto)
+        // Only a living enemy on screen patrols; a living one off screen is stopped below.
+        if (!EstaInvisible && !variablemuerto)
         {
             if (mirandoDerecha == true)
             {

@@ -46,9 +46,8 @@ public class ControlEnemigoMejoradoConVida : MonoBehaviour
 
     void FixedUpdate()
     {
-        // A living enemy patrols even while off screen, because it is enough for it not to be
-        // dead.
-        if (!EstaInvisible || !variablemuerto)
+        // Only a living enemy on screen patrols; a living one off screen is stopped below.
+        if (!EstaInvisible && !variablemuerto)
         {
             if (mirandoDerecha == true)
             {

@@ -37,8 +37,8 @@ public class ControlEnemigoMejoradoY : MonoBehaviour
 
     void FixedUpdate()
     {
-        // A living enemy keeps moving even while off screen.
-        if (!EstaInvisible || !variablemuerto)
+        // Only a living enemy on screen moves; a living one off screen is stopped below.
+        if (!EstaInvisible && !variablemuerto)
         {
             if (mirandoDerecha == true)
             {

@@ -61,9 +61,8 @@ public class EnemigoAtaqueDistancia : MonoBehaviour
     void Update()
     {
         
-        // Because of the OR, this runs whenever the enemy is alive, visible or not; the visibility
-        // flag only gates it once variablemuerto is true.
-        if (EstaInvisible == false || variablemuerto == false)
+        // Only a living enemy on screen aims and shoots.
+        if (EstaInvisible == false && variablemuerto == false)
         {
             time += Time.deltaTime;
             float distanceToPlayer = Vector3.Distance(player.transform.position, transform.position);

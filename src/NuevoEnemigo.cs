@@ -53,7 +53,7 @@ public class NuevoEnemigo : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (EstaInvisible == false || variablemuerto == false)
+        if (EstaInvisible == false && variablemuerto == false)
         {
             //AQUI EMPIEZA SU FUNCION
 

@@ -75,7 +75,7 @@ public class NuevoEnemigoConVida : MonoBehaviour
 
 
         // Patrol bounds work as in the start x plus or minus movimiento scheme.
-        if (EstaInvisible == false || variablemuerto == false || variableLastimado == false)
+        if (EstaInvisible == false && variablemuerto == false && variableLastimado == false)
         {
 
 

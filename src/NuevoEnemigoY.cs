@@ -47,7 +47,7 @@ public class NuevoEnemigoY : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (EstaInvisible == false || variablemuerto == false)
+        if (EstaInvisible == false && variablemuerto == false)
         {
             //AQUI EMPIEZA SU FUNCION
 

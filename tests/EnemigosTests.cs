@@ -92,6 +92,7 @@ public class EnemigosTests : Prueba
     {
         ControlEnemigoMejorado enemigo = Enemigo<ControlEnemigoMejorado>();
         Pionero.transform.position = new Vector3(50, 0, 0);
+        enemigo.SendMessage("OnBecameVisible");
 
         StandIn.Run(2.2f);
         Assert.False(enemigo.mirandoDerecha);
@@ -101,11 +102,41 @@ public class EnemigosTests : Prueba
         Assert.True(enemigo.transform.position.x < x - 0.9f);
     }
 
+    [Theory]
+    [InlineData(typeof(ControlEnemigo))]
+    [InlineData(typeof(ControlEnemigoMejorado))]
+    [InlineData(typeof(ControlEnemigoMejoradoY))]
+    [InlineData(typeof(ControlEnemigoMejoradoConVida))]
+    [InlineData(typeof(NuevoEnemigo))]
+    [InlineData(typeof(NuevoEnemigoY))]
+    [InlineData(typeof(NuevoEnemigoConVida))]
+    [InlineData(typeof(ControlArañaVertical))]
+    public void FueraDeCamaraEsperaVisiblePatrullaYMuertoYaNoLoMueve(Type tipo)
+    {
+        Component enemigo = Enemigo(tipo);
+        Rigidbody2D cuerpo = enemigo.GetComponent<Rigidbody2D>();
+        Vector3 inicio = enemigo.transform.position;
+        StandIn.Run(0.5f);
+        Assert.True(inicio == enemigo.transform.position);
+
+        enemigo.SendMessage("OnBecameVisible");
+        StandIn.Run(0.1f);
+        Assert.True(cuerpo.velocity != Vector3.zero);
+
+        enemigo.SendMessage("OnCollisionEnter2D", new Collision2D(new GameObject { tag = "Pelota" }));
+        // Sin gravedad en el motor sustituto: el cuerpo muerto solo se mueve si algo lo empuja.
+        cuerpo.velocity = Vector3.zero;
+        Vector3 muerto = enemigo.transform.position;
+        StandIn.Run(0.5f);
+        Assert.True(muerto == enemigo.transform.position);
+    }
+
     [Fact]
     public void ElQuePatrullaConFuerzaGiraAlArrancarYAlChocar()
     {
         ControlEnemigo enemigo = Enemigo<ControlEnemigo>();
         enemigo.maxSpeed = 1.5f;
+        enemigo.SendMessage("OnBecameVisible");
 
         StandIn.Run(1);
         Assert.Equal(-0.5f, enemigo.transform.localScale.x);
@@ -123,6 +154,7 @@ public class EnemigosTests : Prueba
     {
         NuevoEnemigo enemigo = Enemigo<NuevoEnemigo>();
         enemigo.visionRadius = 3;
+        enemigo.SendMessage("OnBecameVisible");
         Pionero.transform.position = new Vector3(-1, 2, 0);
 
         StandIn.Run(0.5f);
@@ -164,17 +196,25 @@ public class EnemigosTests : Prueba
         enemigo.offsetX = -1;
         enemigo.offsetX2 = 1;
         Pionero.transform.position = new Vector3(x, 0, 0);
+        Animator anim = enemigo.GetComponent<Animator>();
+        // Fuera de camara no dispara.
+        StandIn.Run(0.6f);
+        Assert.False(anim.GetBool("Derecha") || anim.GetBool("Izquierda"));
 
+        enemigo.SendMessage("OnBecameVisible");
         StandIn.Run(0.6f);
         Assert.Equal(-Math.Sign(x), enemigo.transform.localScale.x);
-        Animator anim = enemigo.GetComponent<Animator>();
         Assert.True(anim.GetBool(lado));
         Assert.False(anim.GetBool(lado == "Derecha" ? "Izquierda" : "Derecha"));
         enemigo.SendMessage("Ataque" + lado);
         Assert.Equal(Math.Sign(x), StandIn.Objects.Single(o => o.name == pelota + "(Clone)").transform.position.x);
 
         enemigo.SendMessage("OnCollisionEnter2D", new Collision2D(new GameObject { tag = "Pelota" }));
-        StandIn.Run(1.02f);
+        // Muerto y a la vista ya no apunta ni dispara.
+        enemigo.SendMessage("Desactivador");
+        StandIn.Run(0.6f);
+        Assert.False(anim.GetBool("Derecha") || anim.GetBool("Izquierda"));
+        StandIn.Run(0.42f);
         Assert.True(enemigo == null);
     }
 
