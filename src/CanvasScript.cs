@@ -191,8 +191,8 @@ public class CanvasScript : MonoBehaviour
         time += Time.deltaTime;
         
         // SuicheDeNegro drives the screen state: 0 fade pending, 1 in play, 2 next level, 3 Menu
-        // (scene 2), 4 restart, 5 level list (scene 5). Values above 1 are handled again on every
-        // frame until the loader takes over.
+        // (scene 2), 4 restart, 5 level list (scene 5). Values above 1 are handled once, on the
+        // frame that shows the loader.
         if (SuicheDeNegro == 0)
         {
 
@@ -238,7 +238,7 @@ public class CanvasScript : MonoBehaviour
             
 
         }
-       else if(SuicheDeNegro>1)
+       else if(SuicheDeNegro>1 && Cargador.activeSelf == false)
         {
             
             // timeScale is global. A change requested from the pause menu would otherwise load
@@ -975,7 +975,7 @@ public class CanvasScript : MonoBehaviour
     
     public void ShowAd()
     {
-        if (Advertisement.isInitialized || Advertisement.IsReady("rewardedVideo"))
+        if (Advertisement.isInitialized && Advertisement.IsReady("rewardedVideo"))
         {
 
             Advertisement.Show("rewardedVideo", new ShowOptions() { resultCallback = HandleAdResult });
@@ -1012,7 +1012,7 @@ public class CanvasScript : MonoBehaviour
 
     public void ShowAd2()
     {
-        if (Advertisement.isInitialized || Advertisement.IsReady("rewardedVideo"))
+        if (Advertisement.isInitialized && Advertisement.IsReady("rewardedVideo"))
         {
 
             Advertisement.Show("rewardedVideo", new ShowOptions() { resultCallback = HandleAdResult2 });

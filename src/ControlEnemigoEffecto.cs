@@ -41,12 +41,12 @@ public class ControlEnemigoEffecto : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// There is no dead flag, so a second hit in the 0.2 s before destruction runs the death
+	/// The Muerto flag keeps a second hit in the 0.2 s before destruction from running the death
 	/// sequence again.
 	/// </summary>
 	void OnCollisionEnter2D(Collision2D obj){
 		
-		if (obj.transform.tag == "Pelota") {
+		if (obj.transform.tag == "Pelota" && anim.GetBool ("Muerto") == false) {
 			obj.gameObject.SendMessage ("EnemyJump");
 			Instantiate (EfectoAtacado,transform.position,Quaternion.identity);
 			Destroy (obj.gameObject,0.02f);
@@ -68,7 +68,7 @@ public class ControlEnemigoEffecto : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col) {
 		
 		
-		if (col.gameObject.tag == "Player") {
+		if (col.gameObject.tag == "Player" && anim.GetBool ("Muerto") == false) {
 			//Si toca al objeto por arriba entonces el enemigo se matara
 			if (transform.position.y + YOffset < col.transform.position.y && PlayerController.instance.movement == true && PlayerController.instance.PioneroMuerto == false && PlayerController.instance.anim.GetBool("AtaqueEspecial") == false && PlayerController.instance.Recuperandose == false && PlayerController.instance.estados == 1) {
 				col.SendMessage ("EnemyJump");

@@ -55,7 +55,7 @@ public class EnemigoHueco : MonoBehaviour
     }
     void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.gameObject.tag == "Pelota")
+        if (col.gameObject.tag == "Pelota" && anim.GetBool("Muerto") == false)
         {
             col.SendMessage("EnemyJump");
             Instantiate(EfectoAtacado, transform.position, Quaternion.identity);
@@ -65,7 +65,7 @@ public class EnemigoHueco : MonoBehaviour
             // Destroying after 0.2 s lets the Invocador call queued at 0.19 s run first.
             Destroy(gameObject, 0.2f);
         }
-        if (col.gameObject.tag == "Player")
+        if (col.gameObject.tag == "Player" && anim.GetBool("Muerto") == false)
         {
             
             // Stomp: the hero is above the enemy's top in state 1 without the special attack, and

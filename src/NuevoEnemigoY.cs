@@ -35,9 +35,9 @@ public class NuevoEnemigoY : MonoBehaviour
     {
         // Bounds are on the start y. With y 4 and movimiento 2 it turns back past 6 and 2.
         posicionInicial = transform.position.y;
-        target = initialPosition;
         player = GameObject.FindWithTag("Player");
         initialPosition = transform.position;
+        target = initialPosition;
         rb2d = GetComponent<Rigidbody2D>();
         anim = GetComponent<Animator>();
         EstaInvisible = true;
