@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J17 a J19: los enemigos y peligros contra el pionero real y el Canvas real.
+// Los enemigos y peligros contra el pionero real y el Canvas real.
 public class EnemigosTests : Prueba
 {
 

@@ -5,7 +5,7 @@ using UnityEngine.Analytics;
 using UnityEngine.UI;
 using Xunit;
 
-// J7 a J15: el Canvas del nivel (CanvasScript) con el pionero, la camara y los conservados.
+// El Canvas del nivel (CanvasScript) con el pionero, la camara y los conservados.
 public class HudTests : Prueba
 {
     static AudioSource Musica => AudioManager.instance.Musica;

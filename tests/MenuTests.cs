@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J5, J6 y J16: la seleccion de niveles, los botones de la tienda y el arranque del nivel.
+// La seleccion de niveles, los botones de la tienda y el arranque del nivel.
 public class MenuTests : Prueba
 {
     static CanvasNiveles Niveles()

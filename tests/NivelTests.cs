@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J20 a J25: recogibles, el pionero en el nivel, plataformas, zonas, objetos y el resto.
+// Recogibles, el pionero en el nivel, plataformas, zonas, objetos y el resto.
 public class NivelTests : Prueba
 {
     static AudioSource Efectos => AudioManager.instance.Efectos;

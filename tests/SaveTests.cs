@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Analytics;
 using Xunit;
 
-// J1 a J4: el guardado, la tienda, el progreso y las opciones (SaveManager).
+// El guardado, la tienda, el progreso y las opciones (SaveManager).
 public class SaveTests : Prueba
 {
     static SaveManager Manager => SaveManager.instance;
