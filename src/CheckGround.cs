@@ -24,7 +24,7 @@ public class CheckGround : MonoBehaviour {
 			if (player.HabraSonidoAlCaer == true) {
 				AudioManager.instance.ToqueSuelo();
 				player.HabraSonidoAlCaer = false;
-				GameObject partic = (GameObject) Instantiate(tierra,transform.position,Quaternion.identity);
+				GameObject partic = Instantiate(tierra,transform.position,Quaternion.identity);
 				// Dust is spawned at this object's position and then shifted by the inspector
 				// offsets.
 				partic.transform.position += new Vector3 (SeñaladorX,SeñaladorY,0);
@@ -39,7 +39,7 @@ public class CheckGround : MonoBehaviour {
 			if(player.HabraSonidoAlCaer == true){
 				AudioManager.instance.ToqueSuelo();
 				player.HabraSonidoAlCaer = false;
-				GameObject partic = (GameObject) Instantiate(tierra,transform.position,Quaternion.identity);
+				GameObject partic = Instantiate(tierra,transform.position,Quaternion.identity);
 				partic.transform.position += new Vector3 (SeñaladorX,SeñaladorY,0);
 			}
 

@@ -79,14 +79,14 @@ public class SaveManager : MonoBehaviour {
 	}
 	public void CompradorNegrito (bool VerdaderoRecibido){
 		state.NegritoComprado = VerdaderoRecibido;
-		var eventData2 = new Dictionary<string, object> (){{ "Daniel", 1 }};
-		Analytics.CustomEvent ("CompraDePioneros", eventData2);
+		var eventData = new Dictionary<string, object> (){{ "Daniel", 1 }};
+		Analytics.CustomEvent ("CompraDePioneros", eventData);
 		Save ();
 	}
 	public void CompradorMorena (bool VerdaderoRecibido){
 		state.MorenaComprado = VerdaderoRecibido;
-		var eventData3 = new Dictionary<string, object> (){{ "Esther", 1 }};
-		Analytics.CustomEvent ("CompraDePioneros", eventData3);
+		var eventData = new Dictionary<string, object> (){{ "Esther", 1 }};
+		Analytics.CustomEvent ("CompraDePioneros", eventData);
 		Save ();
 	}
 	/// <summary>
@@ -97,20 +97,20 @@ public class SaveManager : MonoBehaviour {
 		state.PersonajesYsuNiveles [personaje] = nivel;
 		state.TotalEstrellas -= costo;
 		if (personaje == 0) {
-			var eventData = new Dictionary<string, object> (){{ "Nivel", (int)nivel }};
+			var eventData = new Dictionary<string, object> (){{ "Nivel", nivel }};
 			Analytics.CustomEvent ("NivelDeMaxi", eventData);
 		}
 		if (personaje == 1) {
-			var eventData2 = new Dictionary<string, object> (){{ "Nivel", (int)nivel }};
-			Analytics.CustomEvent ("NivelDeDaniel", eventData2);
+			var eventData = new Dictionary<string, object> (){{ "Nivel", nivel }};
+			Analytics.CustomEvent ("NivelDeDaniel", eventData);
 		}
 		if (personaje == 2) {
-			var eventData3 = new Dictionary<string, object> (){{ "Nivel", (int)nivel }};
-			Analytics.CustomEvent ("NivelDeAuri", eventData3);
+			var eventData = new Dictionary<string, object> (){{ "Nivel", nivel }};
+			Analytics.CustomEvent ("NivelDeAuri", eventData);
 		}
 		if (personaje == 3) {
-			var eventData4 = new Dictionary<string, object> (){{ "Nivel", (int)nivel }};
-			Analytics.CustomEvent ("NivelDeEsther", eventData4);
+			var eventData = new Dictionary<string, object> (){{ "Nivel", nivel }};
+			Analytics.CustomEvent ("NivelDeEsther", eventData);
 		}
 		Save ();
 	}
@@ -129,35 +129,35 @@ public class SaveManager : MonoBehaviour {
 	public void AumentarRecargadorVida(int costo, float Dato){
 		state.RecargadoresVida = Dato;
 		state.gold -= costo;
-		var eventData = new Dictionary<string, object> (){{ "RecargadorDeVida", (float)Dato }};
+		var eventData = new Dictionary<string, object> (){{ "RecargadorDeVida", Dato }};
 		Analytics.CustomEvent ("ComprasEInteraccionesTienda", eventData);
 		Save ();
 	}
 	public void AumentarRecargadorTiempo(int costo, float Dato){
 		state.RecargadoresTiempo = Dato;
 		state.gold -= costo;
-		var eventData = new Dictionary<string, object> (){{ "RecargadorDeTiempo", (float)Dato }};
+		var eventData = new Dictionary<string, object> (){{ "RecargadorDeTiempo", Dato }};
 		Analytics.CustomEvent ("ComprasEInteraccionesTienda", eventData);
 		Save ();
 	}
 	public void AumentarRecargadorMuniciones(int costo, int Dato){
 		state.RecargadoresMuniciones = Dato;
 		state.gold -= costo;
-		var eventData = new Dictionary<string, object> (){{ "RecargadorDeMuniciones", (int)Dato }};
+		var eventData = new Dictionary<string, object> (){{ "RecargadorDeMuniciones", Dato }};
 		Analytics.CustomEvent ("ComprasEInteraccionesTienda", eventData);
 		Save ();
 	}
 	public void AumentarMunicionesIniciales(int costo, int Dato){
 		state.MunicionesIniciales = Dato;
 		state.gold -= costo;
-		var eventData = new Dictionary<string, object> (){{ "MunicionesIniciales", (int)Dato }};
+		var eventData = new Dictionary<string, object> (){{ "MunicionesIniciales", Dato }};
 		Analytics.CustomEvent ("ComprasEInteraccionesTienda", eventData);
 		Save ();
 	}
 	public void AumentarTiempoInicial(int costo, float Dato){
 		state.Tiempo = Dato;
 		state.gold -= costo;
-		var eventData = new Dictionary<string, object> (){{ "MejoraTiempoInicial", (float)Dato }};
+		var eventData = new Dictionary<string, object> (){{ "MejoraTiempoInicial", Dato }};
 		Analytics.CustomEvent ("ComprasEInteraccionesTienda", eventData);
 		Save ();
 	}
@@ -167,7 +167,7 @@ public class SaveManager : MonoBehaviour {
 	public void ComprarPaqueteEstrellas(int costo, int Dato){
 		state.TotalEstrellas += Dato;
 		state.gold -= costo;
-		var eventData = new Dictionary<string, object> (){{"PaqueteEstrellas", (int)Dato}};
+		var eventData = new Dictionary<string, object> (){{"PaqueteEstrellas", Dato}};
 		Analytics.CustomEvent ("ComprasEInteraccionesTienda", eventData);
 		Save ();
 	}
