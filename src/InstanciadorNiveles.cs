@@ -52,11 +52,9 @@ public class InstanciadorNiveles : MonoBehaviour
 
 
         // The Canvas and EventSystem are always spawned, so enabling this twice makes duplicates.
-        GameObject Temp2;
-        Temp2 = Instantiate(Resources.Load("Canvas"), transform.position, Quaternion.identity) as GameObject;
+        Instantiate(Resources.Load("Canvas"), transform.position, Quaternion.identity);
 
-        GameObject Temp3;
-        Temp3 = Instantiate(Resources.Load("EventSystem"), transform.position, Quaternion.identity) as GameObject;
+        Instantiate(Resources.Load("EventSystem"), transform.position, Quaternion.identity);
 
     }
 }

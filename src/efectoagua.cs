@@ -21,7 +21,6 @@ public class efectoagua : MonoBehaviour {
     {
         // The surface swings by ±rango·2.5 around level, 2.5 units with the default rango, and a
         // full cycle takes 1/velocidad seconds, 5 s with the default.
-        float f = level - rango * 0.5f * (Mathf.Sin((2 * Mathf.PI) * velocidad * -Time.fixedTime) * 5f);
-        buoyancy.surfaceLevel = f;
+        buoyancy.surfaceLevel = level - rango * 0.5f * (Mathf.Sin((2 * Mathf.PI) * velocidad * -Time.fixedTime) * 5f);
     }
 }
