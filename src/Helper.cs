@@ -17,10 +17,10 @@ public static class Helper
         return textWriter.ToString();
     }
 
-    public static T Deserialize<T>(this string toDesearilize)
+    public static T Deserialize<T>(this string toDeserialize)
     {
         XmlSerializer xmlSerializer = new XmlSerializer(typeof(T));
-        StringReader textReader = new StringReader(toDesearilize);
+        StringReader textReader = new StringReader(toDeserialize);
 
         XmlReaderSettings settings = new XmlReaderSettings();
         // DTDs are refused and no resolver is set, so a save string cannot make the reader pull in

@@ -15,7 +15,7 @@ public class InventarioManager : MonoBehaviour {
 		instance = this;
 	}
 
-	public void AgregarAlgoAlgoAlInventario(int id, int cantidad, string nombre){
+	public void AgregarAlgoAlInventario(int id, int cantidad, string nombre){
 		ObjetoInventario objeto = inventario.Find (o => o.name == nombre);
 		if (objeto != null) {
 			objeto.cantidad += cantidad;

@@ -10,11 +10,11 @@ public class ObjetoDestruible : MonoBehaviour
 	void OnCollisionStay2D(Collision2D obj)
 	{
 		// The hero counts as pushing from the side unless more than 1.3 units above this object.
-		float a = 1.3f;
+		float YOffset = 1.3f;
 
 		if (obj.transform.tag == "Player")
 		{
-			if (this.transform.position.y + a > obj.transform.position.y)
+			if (this.transform.position.y + YOffset > obj.transform.position.y)
 			{
 				// Only the extreme axis values count. A partial stick tilt stops the push.
 				if (CnControls.CnInputManager.GetAxis("Horizontal") == -1 || CnControls.CnInputManager.GetAxis("Horizontal") == 1)

@@ -13,7 +13,7 @@ public class ObjetoInteractivo : MonoBehaviour
 		if (other.gameObject.tag == "Player" && CanvasScript.instance.Manobool == true && variable==false)
 		{
 			// id indexes baseDatos directly, so it must be a valid entry.
-			InventarioManager.instance.AgregarAlgoAlgoAlInventario(id, cantidad, InventarioManager.instance.baseDatos.baseDatos[id].name);
+			InventarioManager.instance.AgregarAlgoAlInventario(id, cantidad, InventarioManager.instance.baseDatos.baseDatos[id].name);
 			PlayerController.instance.agarrar();
 			variable = true;
 			Invoke("destructor", 0.1f);

@@ -8,7 +8,7 @@ public class ParticulasBuscaPlayer : MonoBehaviour
     public float velocidad = 8f;
     public float EnergiaGanable = 100f;
     private GameObject player;
-    private Vector3 initialPosition;
+    private Vector3 posicionJugador;
 
     public bool Variable;
     // Use this for initialization
@@ -16,13 +16,13 @@ public class ParticulasBuscaPlayer : MonoBehaviour
     {
         ConfiguradorInterfaz();
         player = GameObject.FindWithTag("Player");
-        initialPosition = player.transform.position;
+        posicionJugador = player.transform.position;
     }
 
     // Update is called once per frame
     void Update()
     {
-        initialPosition = player.transform.position;
+        posicionJugador = player.transform.position;
         // Once impulse is full the particle is discarded and gives nothing.
         if(PlayerController.instance.Impulso==PlayerController.instance.MaxImpulso)
         {
@@ -31,7 +31,7 @@ public class ParticulasBuscaPlayer : MonoBehaviour
         else
         {
             float step = velocidad * Time.deltaTime;
-            transform.position = Vector3.MoveTowards(transform.position, initialPosition, step);
+            transform.position = Vector3.MoveTowards(transform.position, posicionJugador, step);
             // MoveTowards lands exactly on the target when the step covers the distance, so
             // equality is reached. A target moving faster than velocidad is never caught.
             if(this.transform.position==player.transform.position)

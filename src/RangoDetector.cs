@@ -8,9 +8,9 @@ public class RangoDetector : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		Detector = GetComponent<CircleCollider2D> ();
-		funcionEspecial ();
+		AplicarRango ();
 	}
-	void funcionEspecial(){
+	void AplicarRango(){
 		Detector.radius = Rango;
 	}
 }

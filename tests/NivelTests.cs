@@ -429,8 +429,8 @@ public class NivelTests : Prueba
     {
         Nivel();
         InventarioManager inventario = InventarioManager.instance;
-        foreach (string nombre in otros) inventario.AgregarAlgoAlgoAlInventario(1, 1, nombre);
-        if (sogas > 0) inventario.AgregarAlgoAlgoAlInventario(0, sogas, "Soga");
+        foreach (string nombre in otros) inventario.AgregarAlgoAlInventario(1, 1, nombre);
+        if (sogas > 0) inventario.AgregarAlgoAlInventario(0, sogas, "Soga");
         InteractividadCuerda cuerda = Cuerda(new GameObject("Maquinaria").AddComponent<PlataformaMovil>());
 
         cuerda.Verificar();
